@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
+
+namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
+{
+    internal class SettingsPanel : IMeasurementSettingsPanelMultipleMeasurements, IMeasurementSettingsPanel
+    {
+        /// <summary>
+        /// Each inner array is one row on the tier-one panel: tag 122 alone, then tags 121 and 120
+        /// side by side.
+        /// </summary>
+        private static readonly AttributeTag[][] Tier1Tags = new AttributeTag[][]
+        {
+            new AttributeTag[]
+            {
+                (AttributeTag)122
+            },
+            new AttributeTag[]
+            {
+                (AttributeTag)121,
+                (AttributeTag)120
+            }
+        };
+
+        /// <summary>
+        /// Listed under the empty group key, so it appears without a group heading on tier two.
+        /// </summary>
+        private static readonly AttributeTag[] Tier2Tags = new AttributeTag[]
+        {
+            (AttributeTag)122
+        };
+
+        /// <summary>
+        /// The same tags as the second tier-one row, grouped under Averaging on tier two.
+        /// </summary>
+        private static readonly AttributeTag[] Tier2AveragingTags = new AttributeTag[]
+        {
+            (AttributeTag)121,
+            (AttributeTag)120
+        };
+
+        /// <summary>
+        /// Tag 119 shows only on tier two, under Advanced.
+        /// </summary>
+        private static readonly AttributeTag[] Tier2AdvancedTags = new AttributeTag[]
+        {
+            (AttributeTag)119
+        };
+
+        /// <summary>
+        /// Maps each group heading to the attribute tag strings shown under it; keys must match
+        /// AveragingGroup and AdvancedGroup.
+        /// </summary>
+        private static readonly Dictionary<string, IList<string>> Tier2GroupAttributesDictionary = new Dictionary<string, IList<string>>()
+        {
+            {
+                string.Empty,
+                (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2Tags, (Func<AttributeTag, string>)(tag => tag.ToString())))
+            },
+            {
+                "Averaging",
+                (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2AveragingTags, (Func<AttributeTag, string>)(tag => tag.ToString())))
+            },
+            {
+                "Advanced",
+                (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2AdvancedTags, (Func<AttributeTag, string>)(tag => tag.ToString())))
+            }
+        };
+
+        private const string AveragingGroup = "Averaging";
+        private const string AdvancedGroup = "Advanced";
+
+        public IEnumerable<IViewModelAttribute> CreateTier1ViewModelAttributes(ITierOneSettingsPanelBuilder tierOneSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
+        {
+            // Converts each row of tags to strings and keeps the rows, so the builder lays them
+            // out as rows.
+            return tierOneSettingsPanelBuilder.CreateViewModelAttributesFromTags(Enumerable.Select<AttributeTag[], IEnumerable<string>>((IEnumerable<AttributeTag[]>)SettingsPanel.Tier1Tags, (Func<AttributeTag[], IEnumerable<string>>)(row => Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)row, (Func<AttributeTag, string>)(column => column.ToString())))), attributeDictionary);
+        }
+
+        public IEnumerable<IInstrumentPanelsTierTwoListItem> CreateTierTwoListItems(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
+        {
+            // The delegate is deferred, so the view-model attributes are built only when the list
+            // item asks for them.
+            ViewModelAttributeListCreatorDelegate creatorDelegate = (ViewModelAttributeListCreatorDelegate)(() =>
+            {
+                List<IViewModelAttribute> list = new List<IViewModelAttribute>();
+                list.AddRange((IEnumerable<IViewModelAttribute>)tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, (IDictionary<string, IList<string>>)SettingsPanel.Tier2GroupAttributesDictionary));
+                return list;
+            });
+            // The panel exposes a single tier-two item for this measurement.
+            return new IInstrumentPanelsTierTwoListItem[1]
+            {
+                InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(Strings.TXP, Measurement.MeasurementName, creatorDelegate)
+            };
+        }
+    }
+}
