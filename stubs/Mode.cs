@@ -5,17 +5,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
 	using System.Collections.Generic;
 	using NationalInstruments.InstrumentFramework.RFSigAn;
 
-	/// <summary>Marks the class the host loads as the factory of a measurement of a mode.</summary>
+	/// <summary>Marks the class the host loads as the factory of a measurement of a mode; the host finds it by the mode.</summary>
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExportMeasurementFactoryAttribute : Attribute
 	{
-		public ExportMeasurementFactoryAttribute(string measurementName, string mode)
-		{
-			MeasurementName = measurementName;
-			Mode = mode;
-		}
-
-		public string MeasurementName { get; }
+		public ExportMeasurementFactoryAttribute(string measurementName, string mode) => Mode = mode;
 
 		public string Mode { get; }
 	}
