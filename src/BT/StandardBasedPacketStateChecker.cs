@@ -1,20 +1,21 @@
 namespace NationalInstruments.InstrumentFramework.RFmx.BT
 {
+	using System;
 	using System.Collections.Generic;
+	using System.Linq;
 	using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 	using NationalInstruments.InstrumentFramework.RFSigAn;
 
-	/// <summary>Visible while the mode's packet type belongs to the given standard.</summary>
+	/// <summary>Visible while the mode's packet type is one of the packet types of the given standard.</summary>
 	internal sealed class StandardBasedPacketStateChecker : IStateChecker
 	{
-		private readonly Standard standard;
+		private readonly PacketBasedVisibilityStateChecker packetBasedStateChecker;
 
-		public StandardBasedPacketStateChecker(Standard standard) => this.standard = standard;
+		public StandardBasedPacketStateChecker(Standard standard)
+			=> packetBasedStateChecker = new PacketBasedVisibilityStateChecker(
+				Enum.GetValues<PacketTypeEnum>().Where(packetType => GetStandard(packetType) == standard).ToList());
 
-		public bool IsVisible(IDictionary<string, IDriverAttribute> attributesByTag)
-			=> attributesByTag.TryGetValue(AttributeTag.PacketType.ToString(), out var packetType)
-				&& packetType.Value is long packet
-				&& GetStandard((PacketTypeEnum)packet) == standard;
+		public bool IsVisible(IDictionary<string, IDriverAttribute> attributesByTag) => packetBasedStateChecker.IsVisible(attributesByTag);
 
 		private static Standard GetStandard(PacketTypeEnum packetType) => packetType switch
 		{
