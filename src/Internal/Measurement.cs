@@ -79,14 +79,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
 
 		public override IEnumerable<RFSigAn.IDriverAttribute> CreateAttributes()
 		{
-			var modeAttributes = MeasurementAttributes.CreateMeasurementAttributes();
+			var attributes = MeasurementAttributes.CreateMeasurementAttributes();
 			// Caches the enabled attribute from the freshly created list, so
 			// MeasurementEnabledAttribute refers to an object the host actually holds.
 			measurementEnabledAttribute = RFmx.RFSigAn.AttributeUtility.GetAttributeFromTag(
-				modeAttributes,
+				attributes,
 				measurementEnabledTag);
 
-			return modeAttributes;
+			return attributes;
 		}
 
 		public override IEnumerable<string> GetDataCaptureConfigurationAttributesTag()

@@ -26,7 +26,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
 			var measurementEnabledStateChecker = new RFmx.RFSigAn.MeasurementResultStateChecker(MeasurementEnabledTag);
 			// Composite rule: EDR results show only when the measurement is enabled and the packet
 			// belongs to the EDR standard; both checkers must pass.
-			var edrPacketPowerVistaState = new RFmx.RFSigAn.VisibilityStateChecker(
+			var edrStateChecker = new RFmx.RFSigAn.VisibilityStateChecker(
 				new List<RFmx.RFSigAn.IStateChecker>
 				{
 					measurementEnabledStateChecker,
@@ -137,7 +137,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
 				"EDR GFSK Average Power Mean",
 				AttributeTag.EdrGfskAveragePowerMeanMaximumForTxP.ToString(),
 				MeasurementFolder,
-				edrPacketPowerVistaState,
+				edrStateChecker,
 				double.NaN,
 				new RFmx.RFSigAn.DefaultMetricUnitsChecker(Units.DbRelativeToMilliWatt),
 				new RFmx.RFSigAn.DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -153,7 +153,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
 				"EDR DPSK Average Power Mean",
 				AttributeTag.EdrDpskAveragePowerMeanMaximumForTxP.ToString(),
 				MeasurementFolder,
-				edrPacketPowerVistaState,
+				edrStateChecker,
 				double.NaN,
 				new RFmx.RFSigAn.DefaultMetricUnitsChecker(Units.DbRelativeToMilliWatt),
 				new RFmx.RFSigAn.DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -171,7 +171,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
 				"EDR DPSK GFSK Average Power Ratio Mean",
 				AttributeTag.EdrDpskGfskAveragePowerRatioMeanMaximumForTxP.ToString(),
 				MeasurementFolder,
-				edrPacketPowerVistaState,
+				edrStateChecker,
 				double.NaN,
 				new RFmx.RFSigAn.DefaultMetricUnitsChecker(Units.Db),
 				new RFmx.RFSigAn.DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
