@@ -1,9 +1,8 @@
 namespace NationalInstruments.InstrumentFramework.RFmx.BT
 {
 	/// <summary>
-	/// The tags of the BT mode's attributes. The measurement files also cast numbers to this type:
-	/// 119 to 123 are the Transmit Power settings named here, and a number that no member has is
-	/// a tag of its own.
+	/// The tags of the BT mode's attributes. The measurement files also cast numbers that no member
+	/// has to this type: each is a tag of its own.
 	/// </summary>
 	public enum AttributeTag
 	{

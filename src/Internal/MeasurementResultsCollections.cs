@@ -30,11 +30,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
                 CreateMeasurementResultsForLEAndDirectionFindingModeBasedVisibilityStateChecker(),
                 0L,
                 new DefaultMetricUnitsChecker(Units.None),
-                new Range(0L, 2147483647L),
+                new Range(0L, int.MaxValue),
                 true);
             // Pairs the slot count with a fixed "Index" attribute whose only choice is 0, and
             // passes CreateSlotResultsInstance as the factory called for each slot.
-            resultCollections.Add((IRepeatedAttributesCollection)RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection((IDriverAttribute)slotCount, (IDriverAttribute)AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.ReadOnly, UpdateBehavior.InitializeOnly, 0, new Dictionary<string, int>() { { "BTSignal", 0 }, { "BTResult", 0 } }, false, true, "Index", ((AttributeTag)98).ToString(), "LE CTE Transmit Slot", CreateMeasurementResultsForLEAndDirectionFindingModeBasedVisibilityStateChecker(), (IDictionary<long, string>) new Dictionary<long, string>() { { 0L, "0" } }, 0L, true, false), CreateSlotResultsInstance));
+            resultCollections.Add((IRepeatedAttributesCollection)RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection((IDriverAttribute)slotCount, (IDriverAttribute)AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.ReadOnly, UpdateBehavior.InitializeOnly, 0, new Dictionary<string, int>() { { "BTSignal", 0 }, { "BTResult", 0 } }, false, true, "Index", ((AttributeTag)98).ToString(), SlotFolder, CreateMeasurementResultsForLEAndDirectionFindingModeBasedVisibilityStateChecker(), (IDictionary<long, string>) new Dictionary<long, string>() { { 0L, "0" } }, 0L, true, false), CreateSlotResultsInstance));
             return resultCollections;
         }
 
@@ -75,7 +75,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
                     "TXPSlotResult",
                     index
                 }
-            }, true, true, "Average Power Mean", ((AttributeTag)132).ToString(), "LE CTE Transmit Slot", measurementModeResultsVisibilityStateChecker, double.NaN, (IUnitsChecker)new DefaultMetricUnitsChecker(Units.Decibel), (IRangeChecker<double>)new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), (IDoubleFormatter)new LogUnitsFormatter(), true));
+            }, true, true, "Average Power Mean", ((AttributeTag)132).ToString(), SlotFolder, measurementModeResultsVisibilityStateChecker, double.NaN, (IUnitsChecker)new DefaultMetricUnitsChecker(Units.Decibel), (IRangeChecker<double>)new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), (IDoubleFormatter)new LogUnitsFormatter(), true));
             // The deviation is reported as a percentage, so it uses the percentage units checker
             // and formatter instead of the log formatter.
             slotResults.Add((IDriverAttribute)AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Timed, 11538455, new Dictionary<string, int>()
@@ -92,22 +92,22 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
                     "TXPSlotResult",
                     index
                 }
-            }, true, true, "Peak Absolute Power Deviation Maximum", ((AttributeTag)133).ToString(), "LE CTE Transmit Slot", measurementModeResultsVisibilityStateChecker, double.NaN, (IUnitsChecker)new DefaultMetricUnitsChecker(Units.Percentage), (IRangeChecker<double>)new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), (IDoubleFormatter)new PercentageFormatter(), true));
+            }, true, true, "Peak Absolute Power Deviation Maximum", ((AttributeTag)133).ToString(), SlotFolder, measurementModeResultsVisibilityStateChecker, double.NaN, (IUnitsChecker)new DefaultMetricUnitsChecker(Units.Percentage), (IRangeChecker<double>)new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), (IDoubleFormatter)new PercentageFormatter(), true));
             return slotResults;
         }
 
         /// <summary>
         /// Slot results are visible only when the measurement is enabled, the direction-finding
-        /// mode matches value 2 and the packet type matches value 16; all three checkers are
-        /// combined in one visibility checker.
+        /// mode is Advertising and the packet type is LE; all three checkers are combined in one
+        /// visibility checker.
         /// </summary>
         private static IStateChecker CreateMeasurementResultsForLEAndDirectionFindingModeBasedVisibilityStateChecker()
         {
             return (IStateChecker) new VisibilityStateChecker((IEnumerable<IStateChecker>) new List<IStateChecker>()
             {
                 (IStateChecker) new MeasurementResultStateChecker(MeasurementEnabledTag),
-                (IStateChecker) new DirectionFindingModeBasedVisibilityStateChecker((IEnumerable<DirectionFindingModeEnum>) new DirectionFindingModeEnum[] { (DirectionFindingModeEnum)2 }),
-                (IStateChecker) new PacketBasedVisibilityStateChecker((IEnumerable<PacketTypeEnum>) new PacketTypeEnum[] { (PacketTypeEnum)16 })
+                (IStateChecker) new DirectionFindingModeBasedVisibilityStateChecker((IEnumerable<DirectionFindingModeEnum>) new DirectionFindingModeEnum[] { DirectionFindingModeEnum.Advertising }),
+                (IStateChecker) new PacketBasedVisibilityStateChecker((IEnumerable<PacketTypeEnum>) new PacketTypeEnum[] { PacketTypeEnum.Le })
             });
         }
 
@@ -115,6 +115,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         /// Must stay the same tag as MeasurementEnabledTag in MeasurementTraces so results and the
         /// trace follow the same enable setting.
         /// </summary>
-        private static readonly string MeasurementEnabledTag = ((AttributeTag)123).ToString();
+        private static readonly string MeasurementEnabledTag = AttributeTag.MeasurementEnabledForTxP.ToString();
     }
 }

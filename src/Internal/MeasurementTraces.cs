@@ -54,9 +54,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         }
 
         /// <summary>
-        /// Tag 119 is also the only entry of the Advanced group in SettingsPanel.
+        /// All Traces Enabled is also the only entry of the Advanced group in SettingsPanel.
         /// </summary>
-        private static readonly string MeasurementTraceEnabledTag = ((AttributeTag)119).ToString();
-        private static readonly string MeasurementEnabledTag = ((AttributeTag)123).ToString();
+        private static readonly string MeasurementTraceEnabledTag = AttributeTag.AllTracesEnabledForTxP.ToString();
+        private static readonly string MeasurementEnabledTag = AttributeTag.MeasurementEnabledForTxP.ToString();
     }
 }

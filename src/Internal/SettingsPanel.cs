@@ -9,19 +9,19 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
     internal class SettingsPanel : IMeasurementSettingsPanelMultipleMeasurements, IMeasurementSettingsPanel
     {
         /// <summary>
-        /// Each inner array is one row on the tier-one panel: tag 122 alone, then tags 121 and 120
-        /// side by side.
+        /// Each inner array is one row on the tier-one panel: Burst Synchronization Type alone,
+        /// then Averaging Enabled and Averaging Count side by side.
         /// </summary>
         private static readonly AttributeTag[][] Tier1Tags = new AttributeTag[][]
         {
             new AttributeTag[]
             {
-                (AttributeTag)122
+                AttributeTag.SyncFromPacketTypeEnabledForTxP
             },
             new AttributeTag[]
             {
-                (AttributeTag)121,
-                (AttributeTag)120
+                AttributeTag.AveragingEnabledForTxP,
+                AttributeTag.AveragingCountForTxP
             }
         };
 
@@ -30,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         /// </summary>
         private static readonly AttributeTag[] Tier2Tags = new AttributeTag[]
         {
-            (AttributeTag)122
+            AttributeTag.SyncFromPacketTypeEnabledForTxP
         };
 
         /// <summary>
@@ -38,16 +38,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         /// </summary>
         private static readonly AttributeTag[] Tier2AveragingTags = new AttributeTag[]
         {
-            (AttributeTag)121,
-            (AttributeTag)120
+            AttributeTag.AveragingEnabledForTxP,
+            AttributeTag.AveragingCountForTxP
         };
 
         /// <summary>
-        /// Tag 119 shows only on tier two, under Advanced.
+        /// All Traces Enabled shows only on tier two, under Advanced.
         /// </summary>
         private static readonly AttributeTag[] Tier2AdvancedTags = new AttributeTag[]
         {
-            (AttributeTag)119
+            AttributeTag.AllTracesEnabledForTxP
         };
 
         /// <summary>
@@ -61,11 +61,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
                 (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2Tags, (Func<AttributeTag, string>)(tag => tag.ToString())))
             },
             {
-                "Averaging",
+                AveragingGroup,
                 (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2AveragingTags, (Func<AttributeTag, string>)(tag => tag.ToString())))
             },
             {
-                "Advanced",
+                AdvancedGroup,
                 (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2AdvancedTags, (Func<AttributeTag, string>)(tag => tag.ToString())))
             }
         };
