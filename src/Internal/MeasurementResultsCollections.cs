@@ -34,7 +34,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
                 true);
             // Pairs the slot count with a fixed "Index" attribute whose only choice is 0, and
             // passes CreateSlotResultsInstance as the factory called for each slot.
-            resultCollections.Add((IRepeatedAttributesCollection)RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection((IDriverAttribute)slotCount, (IDriverAttribute)AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.ReadOnly, UpdateBehavior.InitializeOnly, 0, new Dictionary<string, int>() { { "BTSignal", 0 }, { "BTResult", 0 } }, false, true, "Index", ((AttributeTag)98).ToString(), SlotFolder, CreateMeasurementResultsForLEAndDirectionFindingModeBasedVisibilityStateChecker(), (IDictionary<long, string>) new Dictionary<long, string>() { { 0L, "0" } }, 0L, true, false), CreateSlotResultsInstance));
+            resultCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(slotCount, AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.ReadOnly, UpdateBehavior.InitializeOnly, 0, new Dictionary<string, int>() { { "BTSignal", 0 }, { "BTResult", 0 } }, false, true, "Index", ((AttributeTag)98).ToString(), SlotFolder, CreateMeasurementResultsForLEAndDirectionFindingModeBasedVisibilityStateChecker(), new Dictionary<long, string>() { { 0L, "0" } }, 0L, true, false), CreateSlotResultsInstance));
             return resultCollections;
         }
 
@@ -61,7 +61,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
             List<IDriverAttribute> slotResults = new List<IDriverAttribute>();
             // NaN is the default shown before a result is fetched; the range is unbounded because
             // the power is in decibels and may be negative.
-            slotResults.Add((IDriverAttribute)AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Timed, 11538454, new Dictionary<string, int>()
+            slotResults.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Timed, 11538454, new Dictionary<string, int>()
             {
                 {
                     "BTSignal",
@@ -75,10 +75,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
                     "TXPSlotResult",
                     index
                 }
-            }, true, true, "Average Power Mean", ((AttributeTag)132).ToString(), SlotFolder, measurementModeResultsVisibilityStateChecker, double.NaN, (IUnitsChecker)new DefaultMetricUnitsChecker(Units.Decibel), (IRangeChecker<double>)new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), (IDoubleFormatter)new LogUnitsFormatter(), true));
+            }, true, true, "Average Power Mean", ((AttributeTag)132).ToString(), SlotFolder, measurementModeResultsVisibilityStateChecker, double.NaN, new DefaultMetricUnitsChecker(Units.Decibel), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), new LogUnitsFormatter(), true));
             // The deviation is reported as a percentage, so it uses the percentage units checker
             // and formatter instead of the log formatter.
-            slotResults.Add((IDriverAttribute)AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Timed, 11538455, new Dictionary<string, int>()
+            slotResults.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Timed, 11538455, new Dictionary<string, int>()
             {
                 {
                     "BTSignal",
@@ -92,7 +92,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
                     "TXPSlotResult",
                     index
                 }
-            }, true, true, "Peak Absolute Power Deviation Maximum", ((AttributeTag)133).ToString(), SlotFolder, measurementModeResultsVisibilityStateChecker, double.NaN, (IUnitsChecker)new DefaultMetricUnitsChecker(Units.Percentage), (IRangeChecker<double>)new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), (IDoubleFormatter)new PercentageFormatter(), true));
+            }, true, true, "Peak Absolute Power Deviation Maximum", ((AttributeTag)133).ToString(), SlotFolder, measurementModeResultsVisibilityStateChecker, double.NaN, new DefaultMetricUnitsChecker(Units.Percentage), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity), new PercentageFormatter(), true));
             return slotResults;
         }
 
@@ -103,11 +103,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         /// </summary>
         private static IStateChecker CreateMeasurementResultsForLEAndDirectionFindingModeBasedVisibilityStateChecker()
         {
-            return (IStateChecker) new VisibilityStateChecker((IEnumerable<IStateChecker>) new List<IStateChecker>()
+            return new VisibilityStateChecker(new List<IStateChecker>()
             {
-                (IStateChecker) new MeasurementResultStateChecker(MeasurementEnabledTag),
-                (IStateChecker) new DirectionFindingModeBasedVisibilityStateChecker((IEnumerable<DirectionFindingModeEnum>) new DirectionFindingModeEnum[] { DirectionFindingModeEnum.Advertising }),
-                (IStateChecker) new PacketBasedVisibilityStateChecker((IEnumerable<PacketTypeEnum>) new PacketTypeEnum[] { PacketTypeEnum.Le })
+                new MeasurementResultStateChecker(MeasurementEnabledTag),
+                new DirectionFindingModeBasedVisibilityStateChecker(new[] { DirectionFindingModeEnum.Advertising }),
+                new PacketBasedVisibilityStateChecker(new[] { PacketTypeEnum.Le })
             });
         }
 

@@ -35,7 +35,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         {
             // The trace state checker needs both the measurement-enabled and trace-enabled tags,
             // so the trace is hidden unless both are on.
-            return (IDriverAttribute)AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Timed, 0, new Dictionary<string, int>() { { "BTSignal", 0 }, { "BTResult", 0 } }, true, "TxP Trace", ((AttributeTag)136).ToString(), string.Empty, (IStateChecker)new MeasurementTraceStateChecker(MeasurementEnabledTag, MeasurementTraceEnabledTag), new AttributeFactory.FetchAnalogWaveformDelegate(StaticModeOperations.FetchTxPAnalogWaveform), new DefaultMetricUnitsChecker(Units.Decibel), Units.Second, double.NaN);
+            return AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Timed, 0, new Dictionary<string, int>() { { "BTSignal", 0 }, { "BTResult", 0 } }, true, "TxP Trace", ((AttributeTag)136).ToString(), string.Empty, new MeasurementTraceStateChecker(MeasurementEnabledTag, MeasurementTraceEnabledTag), StaticModeOperations.FetchTxPAnalogWaveform, new DefaultMetricUnitsChecker(Units.Decibel), Units.Second, double.NaN);
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         /// </summary>
         private static IEnumerable<IDriverAttribute> CreateAttributesDeterminingTraceAvailability(IEnumerable<IDriverAttribute> modeAttributes)
         {
-            return (IEnumerable<IDriverAttribute>)new List<IDriverAttribute>()
+            return new List<IDriverAttribute>()
             {
                 // The order follows the state checker: measurement enabled first, then trace
                 // enabled.

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFSigAn;
@@ -58,15 +57,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         {
             {
                 string.Empty,
-                (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2Tags, (Func<AttributeTag, string>)(tag => tag.ToString())))
+                Tier2Tags.Select(tag => tag.ToString()).ToList()
             },
             {
                 AveragingGroup,
-                (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2AveragingTags, (Func<AttributeTag, string>)(tag => tag.ToString())))
+                Tier2AveragingTags.Select(tag => tag.ToString()).ToList()
             },
             {
                 AdvancedGroup,
-                (IList<string>)Enumerable.ToList<string>(Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)SettingsPanel.Tier2AdvancedTags, (Func<AttributeTag, string>)(tag => tag.ToString())))
+                Tier2AdvancedTags.Select(tag => tag.ToString()).ToList()
             }
         };
 
@@ -77,21 +76,21 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         {
             // Converts each row of tags to strings and keeps the rows, so the builder lays them
             // out as rows.
-            return tierOneSettingsPanelBuilder.CreateViewModelAttributesFromTags(Enumerable.Select<AttributeTag[], IEnumerable<string>>((IEnumerable<AttributeTag[]>)SettingsPanel.Tier1Tags, (Func<AttributeTag[], IEnumerable<string>>)(row => Enumerable.Select<AttributeTag, string>((IEnumerable<AttributeTag>)row, (Func<AttributeTag, string>)(column => column.ToString())))), attributeDictionary);
+            return tierOneSettingsPanelBuilder.CreateViewModelAttributesFromTags(Tier1Tags.Select(row => row.Select(column => column.ToString())), attributeDictionary);
         }
 
         public IEnumerable<IInstrumentPanelsTierTwoListItem> CreateTierTwoListItems(ITierTwoSettingsPanelBuilder tierTwoSettingsPanelBuilder, Dictionary<string, IDriverAttribute> attributeDictionary, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary)
         {
             // The delegate is deferred, so the view-model attributes are built only when the list
             // item asks for them.
-            ViewModelAttributeListCreatorDelegate creatorDelegate = (ViewModelAttributeListCreatorDelegate)(() =>
+            ViewModelAttributeListCreatorDelegate creatorDelegate = () =>
             {
                 List<IViewModelAttribute> list = new List<IViewModelAttribute>();
-                list.AddRange((IEnumerable<IViewModelAttribute>)tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, (IDictionary<string, IList<string>>)SettingsPanel.Tier2GroupAttributesDictionary));
+                list.AddRange(tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, Tier2GroupAttributesDictionary));
                 return list;
-            });
+            };
             // The panel exposes a single tier-two item for this measurement.
-            return new IInstrumentPanelsTierTwoListItem[1]
+            return new[]
             {
                 InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(Strings.TXP, Measurement.MeasurementName, creatorDelegate)
             };
