@@ -85,9 +85,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
             // item asks for them.
             ViewModelAttributeListCreatorDelegate creatorDelegate = () =>
             {
-                List<IViewModelAttribute> list = new List<IViewModelAttribute>();
-                list.AddRange(tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, Tier2GroupAttributesDictionary));
-                return list;
+                List<IViewModelAttribute> viewModelAttributes = new List<IViewModelAttribute>();
+                viewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, Tier2GroupAttributesDictionary));
+                return viewModelAttributes;
             };
             // The panel exposes a single tier-two item for this measurement.
             return new[]
