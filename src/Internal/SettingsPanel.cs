@@ -50,8 +50,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.BT.TxP.Internal
         };
 
         /// <summary>
-        /// Maps each group heading to the attribute tag strings shown under it; keys must match
-        /// AveragingGroup and AdvancedGroup.
+        /// Maps each group heading to the attribute tag strings shown under it.
         /// </summary>
         private static readonly Dictionary<string, IList<string>> Tier2GroupAttributesDictionary = new Dictionary<string, IList<string>>()
         {
